@@ -11,7 +11,7 @@ namespace SYDARIX.MountBlue.Classes {
         private static readonly char NBSPnew = Convert.ToChar(160);
         private const char NBSPold = '~'; // kvuli starym datum staruje puvodni kóddování
 
-        public static string TextNBSP(string text) {
+        public static string TextNBSP(this string text) {
             return text.Replace(NBSPold, NBSPnew);
         }
 

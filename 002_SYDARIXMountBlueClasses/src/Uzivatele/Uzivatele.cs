@@ -405,7 +405,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                 }
             }
             catch (Exception ex) {
-                ChybaEvent(String.Format(Texty.Uzivatele_msgboxUzivateleNelzeNacist, ex.Message),
+                ChybaEvent(String.Format(Texty.Uzivatele_msgboxChybaOdstraneni, ex.Message),
                     Texty.Uzivatele_msgboxChybaOdstraneni_Title);
                 return false;
             }

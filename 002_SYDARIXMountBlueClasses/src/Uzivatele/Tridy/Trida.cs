@@ -106,7 +106,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
 
         // vrati studenty teto tridy
         public Uzivatel.Student[] StudentiTridy() {
-            List<Uzivatel.Student> lStudenti = new List<Uzivatele.Uzivatel.Student>();
+            List<Uzivatel.Student> lStudenti = new List<Uzivatel.Student>();
 
             foreach (Uzivatel.Uzivatel uziv in Uzivatele.AktualniUzivatele) {
                 if (uziv is Uzivatel.StudentSkolni) {

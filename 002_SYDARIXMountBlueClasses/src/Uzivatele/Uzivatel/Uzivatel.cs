@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Xml;
-using SYDARIX.MountBlue.Classes.Grafika.Pismo;
+using static SYDARIX.MountBlue.Classes.Grafika.Pismo;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.IO;
@@ -498,12 +498,12 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 		{
 			// All per-user files share the UID as base name in the users folder and differ only by
 			// extension: .mbu for the account, .jpg for the avatar, .mbh and .xml for history.
-			get { return Path.Combine(MountBlue.Classes.SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".mbu")); }
+			get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".mbu")); }
 		}
 
 		public string SouborAvataru
 		{
-			get { return Path.Combine(MountBlue.Classes.SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".jpg")); }
+			get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".jpg")); }
 		}
 
 		public string SouborHistorie

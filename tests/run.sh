@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Builds both parts and the tests, then runs the tests under Mono in a virtual X display.
+# Tests write only into a temporary HOME made here (the settings and the program's data folder).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly
+runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+tmp=$(mktemp -d)
+trap 'rm -rf "$tmp"' EXIT
+set +e
+HOME="$tmp" XDG_CONFIG_HOME="$tmp/.config" XDG_DATA_HOME="$tmp/.local/share" \
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -nocolor | tee "$tmp/out"
+rc=${PIPESTATUS[0]}
+set -e
+# the plain closing line: "N passed, N failed"
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$tmp/out" |
+  while read -r total errors failed skipped; do
+    echo "$((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"
+  done
+exit "$rc"
