@@ -41,8 +41,8 @@ namespace SYDARIX.MountBlue.Classes.Licence
 
 		private readonly static string[] AkceptovaneZkratkyTypu = {"DO"};
 		private readonly static string CestaKlicencnimuSouboru = 
-			Path.Combine(SlozkaApp.DataAplikaci(SlozkaApp.TypSlozky.licence,
-				SlozkaApp.JmenoSlozky.licence), JmenoLicencnihoSouboru);
+			Path.Combine(SlozkaApp.DataAplikaci(SlozkaApp.TypSlozky.PrihlasenyUzivatel,
+				SlozkaApp.JmenoSlozky.MountBlueDomaci), JmenoLicencnihoSouboru);
 		/// <summary> Formát sériového čísla </summary>
 		private const string FormatRegistracniCislo = "{0}:{1}";
 		/// <summary> Jméno souboru licence </summary>

@@ -318,6 +318,17 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 		}
 
 		/// <summary>
+		/// Hash hesla: MD5 textu, kazdy bajt zapsany "{0:x}", jak je zapsano NuloveHeslo
+		/// </summary>
+		public static string HashHesla(string heslo)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (byte b in MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(heslo)))
+				sb.AppendFormat("{0:x}", b);
+			return sb.ToString();
+		}
+
+		/// <summary>
 		/// Vynuluje heslo uzivateli
 		/// </summary>
 		public virtual void VynulovatHeslo(bool bVynutitZmenu)
