@@ -178,6 +178,9 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             this.chkSkrytDokoncene.Visible = Klient.Klient.Stanice.AktualniUzivatele.ExistujiDokonceniStudenti();
             this.ttt.SetToolTip(this.chkSkrytDokoncene, Resources.Texty.PrihlasitDomaci_chkSkrytDokoncene_TTT);
 
+            // Mono vede vyber polozek seznamu az od vytvoreni jeho okna
+            this.lvwUzivatele.CreateControl();
+
             // nacteni uzivatelu
             NacistUzivatele();
         }
