@@ -33,12 +33,15 @@ static class Okna {
         string c = chyba ?? (fronta.Count > 0 ? "nepřišlo okno " + fronta.Peek().Key.Name : null);
         fronta.Clear();
         chyba = null;
+        posledni = DateTime.Now;
         Assert.Null(c);
     }
 
     static void Tik(object sender, EventArgs e) {
-        foreach (Form f in new List<Form>(OtevrenaOkna())) {
-            if (fronta.Count > 0 && f.GetType() == fronta.Peek().Key && !probiha) {
+        List<Form> okna = new List<Form>(OtevrenaOkna());
+        okna.Reverse(); // nejnovější okno první
+        foreach (Form f in okna) {
+            if (fronta.Count > 0 && fronta.Peek().Key.IsInstanceOfType(f) && !probiha) {
                 // akce poběží ze smyčky zpráv, aby časovač obsloužil i okna, která akce otevře
                 posledni = DateTime.Now;
                 Action<Form> akce = fronta.Dequeue().Value;

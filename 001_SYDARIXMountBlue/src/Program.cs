@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 using SYDARIX.MountBlue.Classes;
 using SYDARIX.MountBlue.Classes.Klient;
@@ -34,6 +35,18 @@ namespace SYDARIX.MountBlue
             Stanice.ZapisovatDoHistorie = true;
             Klient.Stanice = new Stanice();
             return new HlavniOkno();
+        }
+
+        /// <summary>
+        /// Otevře webovou adresu v prohlížeči. Mono (od 6.6) adresu přes Process.Start(adresa)
+        /// neotevře, proto ji na Unixu předá přímo xdg-open.
+        /// </summary>
+        internal static void OtevritAdresu(string adresa)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", adresa);
+            else
+                Process.Start(adresa);
         }
     }
 }

@@ -249,7 +249,7 @@ namespace SYDARIX.MountBlue.Dialogs
 		private void lnkRucneWeb_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			// The link's resource text is also the address that gets opened.
-			Process.Start(Texty.Aktivace_lnkRucneWeb);
+			Program.OtevritAdresu(Texty.Aktivace_lnkRucneWeb);
 		}
 
 		private void lnkRucneNajitSoubor_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

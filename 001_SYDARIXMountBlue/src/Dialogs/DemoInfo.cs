@@ -155,7 +155,7 @@ internal class DemoInfo : _Dialog {
     private void lnkWeb_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
         //klik na hyperlink
 
-        Process.Start(Texty._wwwMB);
+        Program.OtevritAdresu(Texty._wwwMB);
     }
     #endregion
 
