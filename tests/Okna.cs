@@ -34,7 +34,7 @@ static class Okna {
         fronta.Clear();
         chyba = null;
         posledni = DateTime.Now;
-        Assert.Null(c);
+        Assert.True(c == null, c);
     }
 
     static void Tik(object sender, EventArgs e) {
