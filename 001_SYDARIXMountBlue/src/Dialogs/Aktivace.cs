@@ -590,7 +590,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.lnkAutoAktivovat.TabIndex = 3;
 			this.lnkAutoAktivovat.TabStop = true;
 			this.lnkAutoAktivovat.Text = "???";
-			this.lnkAutoAktivovat.TextAlign = ContentAlignment.MiddleCenter;
+			this.lnkAutoAktivovat.TextAlign = ContentAlignment.MiddleLeft; // Mono kreslí text odkazu jen zarovnaný vlevo
 			this.lnkAutoAktivovat.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkAutoAktivovat_LinkClicked);
 			// 
 			// lnkRucneWeb
@@ -601,7 +601,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.lnkRucneWeb.TabIndex = 3;
 			this.lnkRucneWeb.TabStop = true;
 			this.lnkRucneWeb.Text = "???";
-			this.lnkRucneWeb.TextAlign = ContentAlignment.TopRight;
+			this.lnkRucneWeb.TextAlign = ContentAlignment.TopLeft; // Mono kreslí text odkazu jen zarovnaný vlevo
 			this.lnkRucneWeb.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkRucneWeb_LinkClicked);
 			// 
 			// txtRegCislo
@@ -635,7 +635,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.lnkRucneNajitSoubor.TabIndex = 5;
 			this.lnkRucneNajitSoubor.TabStop = true;
 			this.lnkRucneNajitSoubor.Text = "???";
-			this.lnkRucneNajitSoubor.TextAlign = ContentAlignment.TopRight;
+			this.lnkRucneNajitSoubor.TextAlign = ContentAlignment.TopLeft; // Mono kreslí text odkazu jen zarovnaný vlevo
 			this.lnkRucneNajitSoubor.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkRucneNajitSoubor_LinkClicked);
 			// 
 			// picCislo3b
