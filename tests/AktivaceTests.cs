@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Threading;
@@ -150,15 +149,12 @@ public class AktivaceTests {
         try {
             var zpravy = new string[2];
             string udalosti = "";
-            // OpenFileDialog ma v Monu vnitrni formular CommonDialog+DialogForm; pole jmena a Otevrit ma dialog
-            Type dialogSouboru = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
-            Action<Form> vybrat = f => {
+            // okno OpenFileDialog je v Monu vnitrni formular; pole jmena a Otevrit ma jeho dialog (owner)
+            Okna.Ocekavat<Form>(f => {
                 CommonDialog ofd = Okna.Prvek<CommonDialog>(f, "owner");
                 Okna.Prvek<ComboBox>(ofd, "fileNameComboBox").Text = soubor;
                 Okna.Klik(Okna.Prvek<Button>(ofd, "openSaveButton"));
-            };
-            typeof(Okna).GetMethod("Ocekavat", BindingFlags.Static | BindingFlags.NonPublic)
-                .MakeGenericMethod(dialogSouboru).Invoke(null, new object[] { vybrat });
+            });
             OcekavatZpravu(t => zpravy[0] = t);
             OcekavatZpravu(t => zpravy[1] = t);
             var r = new AktivaceRucni();

@@ -23,7 +23,6 @@ namespace SYDARIX.MountBlue.Controls
             Text = titulek;
             ClientSize = new Size(400, 200);
             Font = new Font("Arial", 9F);
-            KeyPreview = true;
 
             lblText = new Label();
             lblText.Location = new Point(12, 56);

@@ -23,7 +23,6 @@ namespace SYDARIX.MountBlue.Controls
         public ObrazkoveTlacitko()
         {
             DoubleBuffered = true;
-            Cursor = Cursors.Hand;
         }
 
         public Image NormalniObrazek

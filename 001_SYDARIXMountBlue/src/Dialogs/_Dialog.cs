@@ -26,11 +26,5 @@ namespace SYDARIX.MountBlue.Dialogs
                 e.Graphics.DrawString(Text, pismo, Brushes.Black, 12, 16);
             e.Graphics.DrawRectangle(Pens.Gray, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
         }
-
-        protected override void OnTextChanged(System.EventArgs e)
-        {
-            base.OnTextChanged(e);
-            Invalidate();
-        }
     }
 }

@@ -6,11 +6,10 @@ using SYDARIX.MountBlue.Resources;
 namespace SYDARIX.MountBlue.Classes.Plocha
 {
     /// <summary>
-    /// Základ přihlašovacích ploch: nadpis, tlačítko Přihlásit a bublinová nápověda.
+    /// Základ přihlašovacích ploch: tlačítko Přihlásit a bublinová nápověda.
     /// </summary>
     internal abstract class _Prihlasit : _Plocha
     {
-        private Label lblNadpis;
         protected ObrazkoveTlacitko cmdPrihlasit;
         protected ToolTip ttt;
 
@@ -19,12 +18,6 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             base.InicializovatPrvky(pntZacatek);
 
             ttt = new ToolTip();
-            lblNadpis = new Label();
-            lblNadpis.Font = new Font(VychoziPismoJmeno, 16F, FontStyle.Bold);
-            lblNadpis.Location = new Point(pntZacatek.X + 211, pntZacatek.Y + 200);
-            lblNadpis.Size = new Size(443, 40);
-            lblNadpis.Text = Texty.Prihlasit_lblNadpis;
-
             cmdPrihlasit = new ObrazkoveTlacitko();
             cmdPrihlasit.Anchor = AnchorStyles.Bottom;
             cmdPrihlasit.BackgroundImageLayout = ImageLayout.Stretch;
@@ -44,7 +37,6 @@ namespace SYDARIX.MountBlue.Classes.Plocha
         protected override void ZpracovatPrvky(ZpracovatPrvkyDelegate deleg)
         {
             base.ZpracovatPrvky(deleg);
-            deleg(lblNadpis);
             deleg(cmdPrihlasit);
         }
 
