@@ -142,6 +142,34 @@ public class AktivaceTests {
     }
 
     [Fact]
+    public void EnterBehemAutomatickeAktivaceNespustiDruhou() {
+        Licence.SmazatLicencniSoubor();
+        bool auto = Settings.Default.AutomatickaAktivace;
+        LicAktivace.SerioveCislo = SpravneSN();
+        LicAktivace.AutomatickaAktivace = true;
+        string zprava = null;
+        try {
+            // ulozene cislo: dialog zacne volbou; Enter prejde na Auto, spusti a podruhe nic
+            Okna.Ocekavat<SYDARIX.MountBlue.Dialogs.Aktivace>(dlg => {
+                for (int i = 0; i < 3; i++)
+                    Okna.Klavesa(dlg, Keys.Enter);
+                Assert.True(Okna.Prvek<Label>(dlg, "lblAutoProbiha").Visible);
+            });
+            OcekavatZpravu(t => zprava = t);
+            Okna.Ocekavat<SYDARIX.MountBlue.Dialogs.Aktivace>(dlg => {
+                Assert.True(Okna.Prvek<Panel>(dlg, "pnlVolba").Visible);
+                Okna.Klavesa(dlg, Keys.Escape);
+            });
+            Assert.False(LicAktivace.DialogAktivace());
+            Okna.Hotovo();
+            Assert.Equal(Texty.AktivaceAuto_msgChyba10.TextNBSP(), zprava);
+        } finally {
+            LicAktivace.SerioveCislo = "";
+            LicAktivace.AutomatickaAktivace = auto;
+        }
+    }
+
+    [Fact]
     public void RucniAktivaceOdmitneSouborKteryNeniLicenci() {
         Licence.SmazatLicencniSoubor();
         string soubor = Path.Combine(Path.GetTempPath(), "mbtest-" + Guid.NewGuid().ToString("N") + ".xml");

@@ -40,6 +40,31 @@ public class KlientTests : IDisposable {
     }
 
     [Fact]
+    public void SoucasnePrihlasovaniZViceStanicNicNeztrati() {
+        var uu = d.Nacist();
+        var zaci = Enumerable.Range(0, 4).Select(i => {
+            var z = uu.VytvoritNovehoUzivatele(Typ.StudentDomaci);
+            z.UzivJmeno = "zak" + i;
+            return z;
+        }).ToArray();
+        string chyba = null;
+        var vlakna = zaci.Select(z => new System.Threading.Thread(() => {
+            var st = new Stanice();
+            try {
+                for (int i = 0; i < 20000 && chyba == null; i++) {
+                    st.PrihlasitUzivatele(z.UzivJmeno);
+                    if (!Stanice.JeUzivPrihlaseny(z.UID)) chyba = "ztraceno prihlaseni " + i;
+                    st.OdhlasitUzivatele();
+                    if (Stanice.JeUzivPrihlaseny(z.UID)) chyba = "zustalo prihlaseni " + i;
+                }
+            } catch (Exception ex) { chyba = ex.ToString(); }
+        })).ToArray();
+        foreach (var v in vlakna) v.Start();
+        foreach (var v in vlakna) v.Join();
+        Assert.Null(chyba);
+    }
+
+    [Fact]
     public void LogZapiseRadkyDoDnesnihoSouboru() {
         Log.ZapsatDoLogu("první\r\nřádek  dva");
         Log.ZapsatDoLogu("třetí");

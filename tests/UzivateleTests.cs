@@ -274,6 +274,9 @@ public class UzivateleTests : IDisposable {
         var s = Novy<StudentSkolni>(d.Nacist(), Typ.StudentSkolni);
         s.NastavitCviceni(new OznaceniCviceni(5));
         Assert.Equal(5, s.CviceniMax.Lekce);
+        // z maxima zpet na drivejsi lekci: maximum zustane
+        s.NastavitCviceni(new OznaceniCviceni(4));
+        Assert.Equal("004-*-1 005-*-1", $"{s.Cviceni} {s.CviceniMax}");
         s.NastavitCviceniRucne(new OznaceniCviceni(2));
         s.NastavitCviceni(new OznaceniCviceni(3));
         Assert.Equal("003-*-1 005-*-1", $"{s.Cviceni} {s.CviceniMax}");

@@ -90,7 +90,7 @@ namespace SYDARIX.MountBlue.Classes {
                     }
                 } else {
                     // v tomto roce
-                    if (datum.Year == DateTime.Now.Year) {
+                    if (datum.Year == dnesniDatum.Year) {
                         sDatum = datum.ToString(Texty.Datum_letos);
                     } else {
                         sDatum = datum.ToString(Texty.Datum_jine);

@@ -223,7 +223,7 @@ namespace SYDARIX.MountBlue.Dialogs
 
 		private void lnkAutoAktivovat_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			// Hiding the link prevents a second click while the activation runs.
+			// Hiding the link prevents a second click, or Enter, while the activation runs.
 			// autoaktivace_Zruseno restores it.
 			lnkAutoAktivovat.Visible = false;
 			lblAutoProbiha.Visible = true;
@@ -289,11 +289,15 @@ namespace SYDARIX.MountBlue.Dialogs
 					case ePanely.Volba:
 						cmdVolbaOK_TlacitkoStisknuto();
 						break;
+					// Enter acts only while its link would: a hidden or disabled link means an
+					// activation or a file search is already running.
 					case ePanely.Auto:
-						lnkAutoAktivovat_LinkClicked(null, null);
+						if (lnkAutoAktivovat.Visible)
+							lnkAutoAktivovat_LinkClicked(null, null);
 						break;
 					case ePanely.Rucne:
-						lnkRucneNajitSoubor_LinkClicked(null, null);
+						if (lnkRucneNajitSoubor.Enabled)
+							lnkRucneNajitSoubor_LinkClicked(null, null);
 						break;
 					case ePanely.Hotovo:
 						cmdHotovoOK_TlacitkoStisknuto();

@@ -34,17 +34,17 @@ namespace SYDARIX.MountBlue.Classes.Klient {
         }
 
         internal void Ulozit() {
-            FileStream fs = new FileStream(NastaveniSite.CestaKsouboru, FileMode.Create);
-            XmlTextWriter xtw = new XmlTextWriter(fs, Encoding.UTF8);
-            xtw.Formatting = Formatting.None;
+            using (FileStream fs = new FileStream(NastaveniSite.CestaKsouboru, FileMode.Create)) {
+                XmlTextWriter xtw = new XmlTextWriter(fs, Encoding.UTF8);
+                xtw.Formatting = Formatting.None;
 
-            xtw.WriteStartElement(NastaveniSite.xNastaveni);
-            xtw.WriteAttributeString(xServer, this.sServer);
-            xtw.WriteAttributeString(xPort, this.iPort.ToString());
-            xtw.WriteEndElement();
+                xtw.WriteStartElement(NastaveniSite.xNastaveni);
+                xtw.WriteAttributeString(xServer, this.sServer);
+                xtw.WriteAttributeString(xPort, this.iPort.ToString());
+                xtw.WriteEndElement();
 
-            xtw.Close();
-            fs.Close();
+                xtw.Close();
+            }
         }
 
         public static NastaveniSite NacistNastaveniSite() {

@@ -16,8 +16,10 @@ namespace SYDARIX.MountBlue.Classes.Klient {
 
         ~Stanice() {
             // zrus login pri uplynuti casu, jinak nebude aktualni cas platnosti
-            if (this.prihlasenyUziv != null && prihlaseniUzivatele.Contains(this.prihlasenyUziv.UID)) {
-                prihlaseniUzivatele.Remove(this.prihlasenyUziv.UID);
+            lock (prihlaseniUzivatele) {
+                if (this.prihlasenyUziv != null && prihlaseniUzivatele.Contains(this.prihlasenyUziv.UID)) {
+                    prihlaseniUzivatele.Remove(this.prihlasenyUziv.UID);
+                }
             }
         }
 
@@ -44,13 +46,18 @@ namespace SYDARIX.MountBlue.Classes.Klient {
         }
 
         public static bool JeUzivPrihlaseny(uint uid) {
-            return prihlaseniUzivatele.Contains(uid);
+            lock (prihlaseniUzivatele) {
+                return prihlaseniUzivatele.Contains(uid);
+            }
         }
 
         public void PrihlasitUzivatele(string uzivJmeno) {
             this.prihlasenyUziv = Uzivatele.Uzivatele.AktualniUzivatele[uzivJmeno];
-            if (!prihlaseniUzivatele.Contains(this.prihlasenyUziv.UID)) {
-                prihlaseniUzivatele.Add(this.prihlasenyUziv.UID);
+            // The list is shared by every station, which remote clients call on their own threads.
+            lock (prihlaseniUzivatele) {
+                if (!prihlaseniUzivatele.Contains(this.prihlasenyUziv.UID)) {
+                    prihlaseniUzivatele.Add(this.prihlasenyUziv.UID);
+                }
             }
 
             this.prihlasenyUziv.PrihlaseniUzivatele();
@@ -59,8 +66,10 @@ namespace SYDARIX.MountBlue.Classes.Klient {
 
         public void OdhlasitUzivatele() {
             if (this.prihlasenyUziv != null) {
-                if (prihlaseniUzivatele.Contains(this.prihlasenyUziv.UID)) {
-                    prihlaseniUzivatele.Remove(this.prihlasenyUziv.UID);
+                lock (prihlaseniUzivatele) {
+                    if (prihlaseniUzivatele.Contains(this.prihlasenyUziv.UID)) {
+                        prihlaseniUzivatele.Remove(this.prihlasenyUziv.UID);
+                    }
                 }
                 this.prihlasenyUziv.Historie.PridatZaznam(new Uzivatele.Historie.ZaznOdhlaseni());
                 this.prihlasenyUziv.OdhlaseniUzivatele();

@@ -59,11 +59,11 @@ namespace SYDARIX.MountBlue.Classes.Log {
                 bText.Replace("  ", " ");
 
 
-                FileStream fs = new FileStream(CestaKaktualnimuSouboru, FileMode.Append, FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
-                sw.WriteLine("{0:G}\t{1}", DateTime.Now, bText.ToString());
-                sw.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(CestaKaktualnimuSouboru, FileMode.Append, FileAccess.Write)) {
+                    StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
+                    sw.WriteLine("{0:G}\t{1}", DateTime.Now, bText.ToString());
+                    sw.Close();
+                }
             } catch { }
         }
     }

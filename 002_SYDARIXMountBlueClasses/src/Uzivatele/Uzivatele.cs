@@ -207,8 +207,8 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                 }
 
                 foreach (string soubor in soubory) {
-                    // Errors on single files are swallowed inside PresunoutSoubor, so this returns
-                    // true even if nothing was copied.
+                    // Errors on single files are swallowed inside PresunoutSoubor; the move counts
+                    // only if a user file reached the data folder.
                     PresunoutSoubor(soubor);
                 }
             }
@@ -216,7 +216,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                 return false;
             }
 
-            return true;
+            return SlozkaData.SouboryUzivatelu().Length > 0;
         }
 
         /// <summary>
@@ -255,11 +255,12 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
             if (File.Exists(sCestaKsouboru) && UID.OveritJmenoSouboru(sCestaKsouboru, out uid)) {
 
                 // načítání obsahu souboru
-                FileStream fs = new FileStream(sCestaKsouboru, FileMode.Open, FileAccess.Read);
-                StreamReader sr = new StreamReader(fs, Encoding.UTF8);
-                string soubor = sr.ReadToEnd();
-                sr.Close();
-                fs.Close();
+                string soubor;
+                using (FileStream fs = new FileStream(sCestaKsouboru, FileMode.Open, FileAccess.Read)) {
+                    StreamReader sr = new StreamReader(fs, Encoding.UTF8);
+                    soubor = sr.ReadToEnd();
+                    sr.Close();
+                }
 
                 // dekódování souboru
                 string xml = Encoding.UTF8.GetString(Convert.FromBase64String(soubor));
@@ -436,8 +437,8 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                         uzivatel = NactiUzivatele(sCestaKsouboru);
                     }
                     catch (Exception ex) {
-                        ChybaEvent(String.Format(Texty.Uzivatele_msgboxUzivateleNelzeNacist + " " + sCestaKsouboru,
-                            ex.Message), Texty.Uzivatele_msgboxUzivateleNelzeNacist_Title);
+                        ChybaEvent(String.Format(Texty.Uzivatele_msgboxUzivateleNelzeNacist,
+                            ex.Message) + " " + sCestaKsouboru, Texty.Uzivatele_msgboxUzivateleNelzeNacist_Title);
 
                         // The backup sits beside the main file, with "z" appended to its full
                         // name.
@@ -451,8 +452,8 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                             }
                             catch (Exception exz) {
                                 // The message names the main file, not the backup.
-                                ChybaEvent(String.Format(Texty.Uzivatele_msgboxUzivateleNelzeNacist + " " + sCestaKsouboru,
-                                    exz.Message), Texty.Uzivatele_msgboxUzivateleNelzeNacist_Title);
+                                ChybaEvent(String.Format(Texty.Uzivatele_msgboxUzivateleNelzeNacist,
+                                    exz.Message) + " " + sCestaKsouboru, Texty.Uzivatele_msgboxUzivateleNelzeNacist_Title);
                             }
                         }
                     }

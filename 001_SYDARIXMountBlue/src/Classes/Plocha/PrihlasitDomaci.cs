@@ -329,9 +329,10 @@ namespace SYDARIX.MountBlue.Classes.Plocha
         private void UzivateleToListView(ref ListView lvw, ref ImageList iml, string sZvyraznitUzivJmeno,
                                          bool bSkrytDokoncene)
         {
-            // The list is rebuilt from scratch. Only active students are added, and finished ones
-            // are skipped when bSkrytDokoncene is set.
+            // The list is rebuilt from scratch, avatars included. Only active students are added,
+            // and finished ones are skipped when bSkrytDokoncene is set.
             lvw.Items.Clear();
+            iml.Images.Clear();
             foreach (Student uzv in Klient.Klient.Stanice.AktualniUzivatele.SerazenySeznamUzivatelu())
                 if (uzv.Aktivni)
                     if (bSkrytDokoncene == false || uzv.VystupDokoncen == false)
@@ -344,6 +345,7 @@ namespace SYDARIX.MountBlue.Classes.Plocha
                         Graphics g = Graphics.FromImage(bmp);
                         g.Clear(Color.White);
                         g.DrawImage(Uzivatele.Prihlasen.PUzivatel.AvatarUzivatele(uzv), recPozadavky);
+                        g.Dispose();
                         iml.Images.Add(bmp);
 
                         // polozka

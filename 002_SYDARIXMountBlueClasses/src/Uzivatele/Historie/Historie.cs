@@ -62,22 +62,24 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
                 if (File.Exists(cesta))
                 { File.Copy(cesta, zaloha, true); }
                 //ulozeni
-                FileStream fs = new FileStream(cesta, FileMode.Append,
-                    FileAccess.Write, FileShare.ReadWrite);
-                XmlTextWriter writer = new XmlTextWriter(
-                    fs, System.Text.Encoding.UTF8);
-                // No indentation keeps each record compact; the reader takes the whole text as
-                // InnerXml, so whitespace between records is harmless either way.
-                writer.Formatting = Formatting.None;
-                writer.WriteStartElement(xZaznam);
-                // The typ attribute picks the class when reading back; it must match one of the
-                // xZazn constants or the record is skipped on load.
-                writer.WriteAttributeString(xTyp, zaznam.Typ);
-                zaznam.UlozitXML(writer);
-                writer.WriteEndElement();
-                // Closing the writer flushes the element before the stream is closed.
-                writer.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(cesta, FileMode.Append,
+                    FileAccess.Write, FileShare.ReadWrite))
+                {
+                    XmlTextWriter writer = new XmlTextWriter(
+                        fs, System.Text.Encoding.UTF8);
+                    // No indentation keeps each record compact; the reader takes the whole text as
+                    // InnerXml, so whitespace between records is harmless either way.
+                    writer.Formatting = Formatting.None;
+                    writer.WriteStartElement(xZaznam);
+                    // The typ attribute picks the class when reading back; it must match one of the
+                    // xZazn constants or the record is skipped on load.
+                    writer.WriteAttributeString(xTyp, zaznam.Typ);
+                    zaznam.UlozitXML(writer);
+                    writer.WriteEndElement();
+                    // Closing the writer flushes the element; a failure before it leaves the file
+                    // to the using, which closes it.
+                    writer.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -110,13 +112,14 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
                 //nacteni historie z binarniho souboru
                 if (File.Exists(cestaBinarni))
                 {
-					FileStream fs= new FileStream(
-						cestaBinarni, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    StreamReader sr = new StreamReader(fs, System.Text.Encoding.UTF8);
-                    // One malformed record makes this throw and the whole history reads as empty.
-                    xn1.InnerXml = sr.ReadToEnd();
-                    sr.Close();
-                    fs.Close();
+					using (FileStream fs= new FileStream(
+						cestaBinarni, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+					{
+						StreamReader sr = new StreamReader(fs, System.Text.Encoding.UTF8);
+						// One malformed record makes this throw and the whole history reads as empty.
+						xn1.InnerXml = sr.ReadToEnd();
+						sr.Close();
+					}
 				}
 				doc.AppendChild(xn1);
                 // Writes a well-formed copy of the full history next to the binary file on every

@@ -116,20 +116,20 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
             string zalohaSouboruTridy = souborTridy + 'z';
 
             try {
-                XmlTextWriter xtw = new XmlTextWriter(novySouborTridy, Encoding.UTF8);
-                xtw.Formatting = Formatting.None;
+                using (XmlTextWriter xtw = new XmlTextWriter(novySouborTridy, Encoding.UTF8)) {
+                    xtw.Formatting = Formatting.None;
 
-                xtw.WriteStartDocument(true);
-                xtw.WriteStartElement(Tridy.xTridy);
+                    xtw.WriteStartDocument(true);
+                    xtw.WriteStartElement(Tridy.xTridy);
 
-                foreach (Trida t in this.tridy.Values) {
-                    xtw.WriteStartElement(Tridy.xTrida);
-                    t.UlozitXML(xtw);
-                    xtw.WriteEndElement();
+                    foreach (Trida t in this.tridy.Values) {
+                        xtw.WriteStartElement(Tridy.xTrida);
+                        t.UlozitXML(xtw);
+                        xtw.WriteEndElement();
+                    }
+
+                    xtw.WriteEndDocument();
                 }
-
-                xtw.WriteEndDocument();
-                xtw.Close();
 
                 // vytvor zalohu
                 if (File.Exists(souborTridy)) {

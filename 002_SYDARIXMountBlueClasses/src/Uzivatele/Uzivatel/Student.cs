@@ -641,9 +641,9 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 		/// <param name="cvic"></param>
 		public override void NastavitCviceni(Cviceni.OznaceniCviceni cvic)
 		{
-			// The maximum follows only when the student is already at or above it, so moving back
-			// to an earlier lesson leaves the maximum in place.
-			if (this.JeNaMaxCviceni)
+			// The maximum follows only when the student is already at or above it and the new
+			// lesson is not below it, so moving back to an earlier lesson leaves the maximum in place.
+			if (this.JeNaMaxCviceni && cvic.Lekce >= this.CviceniMax.Lekce)
 			{
 				this.oznCviceniMax = cvic;
 			}

@@ -442,18 +442,22 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 					System.Drawing.Image img = Image.FromFile(sSubor);
 					Point pA = new Point(0, 0);
 					Rectangle rImg = new Rectangle(pA, new Size(115, 115));
-					Bitmap bm = new Bitmap(rImg.Width, rImg.Height);
-					System.Drawing.Graphics g = Graphics.FromImage(bm);
-					g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
-					g.DrawImage(img, rImg);
-					// The source image is released here because Image.FromFile holds the file open
-					// until disposed.
-					img.Dispose();
-					MemoryStream ms = new MemoryStream();
-					bm.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-					ms.Close();
-					// GetBuffer still works after Close, because MemoryStream keeps its buffer.
-					return ms.GetBuffer();
+					using (Bitmap bm = new Bitmap(rImg.Width, rImg.Height))
+					{
+						// The source image is released right after drawing, even a failed one,
+						// because Image.FromFile holds the file open until disposed.
+						using (img)
+						using (System.Drawing.Graphics g = Graphics.FromImage(bm))
+						{
+							g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
+							g.DrawImage(img, rImg);
+						}
+						MemoryStream ms = new MemoryStream();
+						bm.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+						ms.Close();
+						// ToArray still works after Close and returns only the bytes written.
+						return ms.ToArray();
+					}
 				}
 				catch
 				{ return null; }
@@ -468,10 +472,13 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 			try
 			{
 				string sSubor = SouborAvataru;
-				if (File.Exists(sSubor))
-					File.Delete(sSubor);
-				System.Drawing.Image img = Image.FromStream(new MemoryStream(avatar));
-				img.Save(sSubor, System.Drawing.Imaging.ImageFormat.Jpeg);
+				// Decoded first, so bytes that are no image leave the old avatar in place.
+				using (System.Drawing.Image img = Image.FromStream(new MemoryStream(avatar)))
+				{
+					if (File.Exists(sSubor))
+						File.Delete(sSubor);
+					img.Save(sSubor, System.Drawing.Imaging.ImageFormat.Jpeg);
+				}
 			}
 			catch (Exception ex)
 			{
@@ -554,11 +561,12 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 				sw.Close();
 
 				//zapsani zakodovane rady do docasneho souboru
-				System.IO.FileStream fs = new FileStream(sTmpSoubor, FileMode.Create);
-				StreamWriter stw = new StreamWriter(fs, Encoding.UTF8);
-				stw.Write(s2);
-				stw.Close();
-				fs.Close();
+				using (System.IO.FileStream fs = new FileStream(sTmpSoubor, FileMode.Create))
+				{
+					StreamWriter stw = new StreamWriter(fs, Encoding.UTF8);
+					stw.Write(s2);
+					stw.Close();
+				}
 
 				//jestli existuje stare rada, udelame jeji zalohu
 				if (File.Exists(sSoubor))
