@@ -70,7 +70,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
 
         public Trida[] SerazenySeznamTrid() {
             List<Trida> lTridy = new List<Trida>(this);
-            lTridy.Sort(new Seradit());
+            lTridy.Sort(new SeraditTridy());
             return lTridy.ToArray();
         }
 

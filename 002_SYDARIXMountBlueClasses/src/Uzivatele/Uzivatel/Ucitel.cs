@@ -125,7 +125,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
             List<Trida> sezTrid = new List<Trida>();
 
             // Collects only classes whose UcitelUID matches this teacher, then sorts them with
-            // Seradit; returns an empty array when the teacher has none.
+            // SeraditTridy; returns an empty array when the teacher has none.
             foreach (Trida trida in Tridy.AktualniTridy)
             {
                 if (trida.UcitelUID == this.UID)
@@ -134,7 +134,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
                 }
             }
 
-            IComparer<Trida> sd = new Seradit();
+            IComparer<Trida> sd = new SeraditTridy();
             sezTrid.Sort(sd);
 
             return sezTrid.ToArray();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
-    class Seradit : Comparer<Trida> {
+    class SeraditTridy : Comparer<Trida> {
         public override int Compare(Trida x, Trida y) {
             if (x.RocnikID < y.RocnikID) {
                 return -1;
