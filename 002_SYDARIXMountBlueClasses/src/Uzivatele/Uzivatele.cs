@@ -197,10 +197,10 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
         private static bool PresunSouboruUzivateluPoUpgrade()
         {
             try {
-                string staraSlozka = Path.Combine(Application.StartupPath, "uzivatele");
+                string staraSlozka = Path.Combine(Application.StartupPath, SlozkaData.slozkaUzivatele);
                 // Throws when the old folder does not exist; the catch then returns false, and
                 // default accounts are created instead.
-                string[] soubory = Directory.GetFiles(staraSlozka, "*.mbu");
+                string[] soubory = Directory.GetFiles(staraSlozka, SlozkaData.FiltrUzivatelu);
 
                 if (soubory.Length == 0) {
                     return false;
@@ -275,31 +275,31 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
 
                 // Only version "1.0" is accepted. A missing "verze" or "typ" attribute causes a
                 // NullReferenceException, and either way the caller then tries the backup file.
-                if (n.Attributes["verze"].Value != "1.0") {
+                if (n.Attributes[Uzivatel.Uzivatel.xVerze].Value != "1.0") {
                     throw new Exception("Nepodporovaná verze souboru uživatele.");
                 }
 
                 // získávám typ
-                string type = n.Attributes["typ"].Value;
+                string type = n.Attributes[Uzivatel.Uzivatel.xTyp].Value;
 
                 // The attribute value must match the class name exactly, case included.
                 switch (type) {
-                    case "Admin":
+                    case Uzivatel.Uzivatel.xAdmin:
                         uzivatel = new Uzivatel.Admin(n, uid);
                         break;
-                    case "Ucitel":
+                    case Uzivatel.Uzivatel.xUcitel:
                         uzivatel = new Uzivatel.Ucitel(n, uid);
                         break;
-                    case "StudentDomaci":
+                    case Uzivatel.Uzivatel.xStudentDomaci:
                         uzivatel = new Uzivatel.StudentDomaci(n, uid);
                         break;
-                    case "StudentSkolni":
+                    case Uzivatel.Uzivatel.xStudentSkolni:
                         uzivatel = new Uzivatel.StudentSkolni(n, uid);
                         break;
-                    case "StudentDemo":
+                    case Uzivatel.Uzivatel.xStudentDemo:
                         uzivatel = new Uzivatel.StudentDemo(n, uid);
                         break;
-                    case "StudentZeSkoly":
+                    case Uzivatel.Uzivatel.xStudentZeSkoly:
                         uzivatel = new Uzivatel.StudentZeSkoly(n, uid);
                         break;
                     default:
@@ -442,7 +442,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
 
                         // The backup sits beside the main file, with "z" appended to its full
                         // name.
-                        string zaloha = sCestaKsouboru + "z";
+                        string zaloha = sCestaKsouboru + SlozkaData.PostfixZaloznihoSouboru;
 
                         // pokud jsou problémy s načíáním uživatele, ale soubor je zálohován
                         if (File.Exists(zaloha)) {

@@ -223,7 +223,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
 		internal override string Typ
 		{
-			get { return "zazn-cviceni"; }
+			get { return Historie.xZaznCviceni; }
 		}
 
 		internal override void UlozitXML(XmlTextWriter xtw)

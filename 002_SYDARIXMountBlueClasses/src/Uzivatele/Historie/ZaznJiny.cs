@@ -39,7 +39,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
         internal override string Typ
         {
-            get { return "zazn-jiny"; }
+            get { return Historie.xZaznJiny; }
         }
 
         internal override void UlozitXML(XmlTextWriter xtw)

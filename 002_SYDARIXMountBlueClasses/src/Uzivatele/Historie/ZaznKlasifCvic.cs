@@ -64,7 +64,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
         internal override string Typ
         {
-            get { return "zazn-klasif-cvic"; }
+            get { return Historie.xZaznKlasifCvic; }
         }
 
         /// <summary>

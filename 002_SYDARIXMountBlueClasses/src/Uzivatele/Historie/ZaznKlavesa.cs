@@ -71,7 +71,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
         internal override string Typ
         {
-            get { return "zazn-klavesa"; }
+            get { return Historie.xZaznKlavesa; }
         }
 
         internal override void UlozitXML(XmlTextWriter xtw)

@@ -25,7 +25,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
         internal override string Typ
         {
-            get { return "zazn-odhlaseni"; }
+            get { return Historie.xZaznOdhlaseni; }
         }
 
         /// <summary>

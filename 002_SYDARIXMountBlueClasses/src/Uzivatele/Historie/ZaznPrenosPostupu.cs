@@ -71,7 +71,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
         internal override string Typ
         {
-            get { return "zazn-prenos-postupu"; }
+            get { return Historie.xZaznPrenosPostupu; }
         }
 
         internal override void UlozitXML(XmlTextWriter xtw)

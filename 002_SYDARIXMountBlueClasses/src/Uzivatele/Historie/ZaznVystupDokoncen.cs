@@ -25,7 +25,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 
         internal override string Typ
         {
-            get { return "zazn-vystup-dokoncen"; }
+            get { return Historie.xZaznVystupDokoncen; }
         }
 
         internal override void UlozitXML(XmlTextWriter xtw)

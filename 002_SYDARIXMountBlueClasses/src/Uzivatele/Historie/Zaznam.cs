@@ -21,7 +21,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
         {
             // Parsed with the current culture. The value written in the sortable "s" format parses
             // the same in any culture.
-            dDatumAcas = DateTime.Parse(n.Attributes["datum"].Value);
+            dDatumAcas = DateTime.Parse(n.Attributes[Historie.xDatum].Value);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
         {
             // Sortable format, for example 2010-03-05T14:07:09. There is no time zone and no
             // fractions, so sub-second precision is lost on reload.
-            xtw.WriteAttributeString("datum", dDatumAcas.ToString("s"));
+            xtw.WriteAttributeString(Historie.xDatum, dDatumAcas.ToString("s"));
         }
 	}
 

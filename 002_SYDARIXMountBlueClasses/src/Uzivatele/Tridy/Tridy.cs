@@ -65,7 +65,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
 
         // retezec obsahujici kompletni cestu k .mbt souboru, ktery se pouziva k ukladani tridnich informaci
         public static string SouborTridy {
-            get { return Path.Combine(SlozkaData.CestaUzivatele, "tridy.mbt"); }
+            get { return Path.Combine(SlozkaData.CestaUzivatele, SlozkaData.SouborTridy); }
         }
 
         public Trida[] SerazenySeznamTrid() {
@@ -112,8 +112,8 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
         // ulozi tridy do souboru a puvodni soubor zazalohuje
         public void Ulozit() {
             string souborTridy = Tridy.SouborTridy;
-            string novySouborTridy = souborTridy + 't';
-            string zalohaSouboruTridy = souborTridy + 'z';
+            string novySouborTridy = souborTridy + SlozkaData.PostfixDocasnehoSouboru;
+            string zalohaSouboruTridy = souborTridy + SlozkaData.PostfixZaloznihoSouboru;
 
             try {
                 using (XmlTextWriter xtw = new XmlTextWriter(novySouborTridy, Encoding.UTF8)) {

@@ -166,7 +166,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 			bAktivni = true;
 			clrBarvaPisma = Color.Black;
 			clrBarvaPozadi = Color.White;
-			byVelikostPisma = 14;
+			byVelikostPisma = (byte)eVelikostPisma.stredni;
 			byPohlavi = ePohlavi.zena;
 			bVlastniAvatar = false;
 		}
@@ -516,19 +516,19 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 		{
 			// All per-user files share the UID as base name in the users folder and differ only by
 			// extension: .mbu for the account, .jpg for the avatar, .mbh and .xml for history.
-			get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".mbu")); }
+			get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), SlozkaData.PriponaUzivatele)); }
 		}
 
 		public string SouborAvataru
 		{
-			get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".jpg")); }
+			get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), SlozkaData.PriponaAvatar)); }
 		}
 
 		public string SouborHistorie
-		{ get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".mbh")); } }
+		{ get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), SlozkaData.PriponaHistorie)); } }
 
 		public string SouborHistorieXml
-		{ get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), ".xml")); } }
+		{ get { return Path.Combine(SlozkaData.CestaUzivatele, Path.ChangeExtension(this.UID.ToString(), SlozkaData.PriponaHistorieXml)); } }
 
 		/// <summary>
 		/// Ulozi popisek uzivatele
@@ -536,8 +536,8 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 		public void Ulozit()
 		{
 			string sSoubor = SouborUzivatele;
-			string sTmpSoubor = sSoubor + "t";
-			string sZalSoubor = sSoubor + "z";
+			string sTmpSoubor = sSoubor + SlozkaData.PostfixDocasnehoSouboru;
+			string sZalSoubor = sSoubor + SlozkaData.PostfixZaloznihoSouboru;
 			try
 			{
 				//ulozeni xml do zakodovaneho stringu
