@@ -385,8 +385,8 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                     Uzivatel.Uzivatel u = this[uid];
                     // Every file of the user is moved, whatever its extension, including the "z"
                     // backup.
-                    string[] spoluc98 = Directory.GetFiles(SlozkaData.CestaUzivatele, u.UID + ".*");
-                    foreach (string adresa in spoluc98) {
+                    string[] souboryUzivatele = Directory.GetFiles(SlozkaData.CestaUzivatele, u.UID + ".*");
+                    foreach (string adresa in souboryUzivatele) {
                         string jmSoub = Path.GetFileName(adresa);
                         // nová adresa
                         string novAdresa = Path.Combine(SlozkaData.CestaSmazaniUzivatele, jmSoub);
