@@ -309,7 +309,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 			xtw.WriteElementString(xVyukaDokoncena, this.VyukaDokoncena.ToString());
             xtw.WriteElementString(xPocetMalychOdmen, this.iPocetMalychOdmen.ToString());
             xtw.WriteElementString(xPocetInfoOodmene, this.byPocetInfoOodmene.ToString());
-            xtw.WriteElementString(xZnameKlavesy, this.sZnameKlavesy.ToString());
+            xtw.WriteElementString(xZnameKlavesy, this.sZnameKlavesy);
             this.Klasifikace.UlozitXML(xtw, xKlasifikace);
 
 

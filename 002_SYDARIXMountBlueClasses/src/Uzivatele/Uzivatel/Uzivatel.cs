@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.IO;
 using SYDARIX.MountBlue.Classes.Uzivatele.Historie;
 using System.Runtime.Remoting.Lifetime;
+using SYDARIX.MountBlue.ResourcesU;
 
 namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 {
@@ -439,15 +440,14 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 					// The size is checked before decoding so that large files are never loaded.
 					if (fi.Length > MaxVelikostAvataru)
 						return null;
-					System.Drawing.Image img = Image.FromFile(sSubor);
-					Point pA = new Point(0, 0);
-					Rectangle rImg = new Rectangle(pA, new Size(115, 115));
+					Image img = Image.FromFile(sSubor);
+					Rectangle rImg = new Rectangle(0, 0, 115, 115);
 					using (Bitmap bm = new Bitmap(rImg.Width, rImg.Height))
 					{
 						// The source image is released right after drawing, even a failed one,
 						// because Image.FromFile holds the file open until disposed.
 						using (img)
-						using (System.Drawing.Graphics g = Graphics.FromImage(bm))
+						using (Graphics g = Graphics.FromImage(bm))
 						{
 							g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
 							g.DrawImage(img, rImg);
@@ -473,7 +473,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 			{
 				string sSubor = SouborAvataru;
 				// Decoded first, so bytes that are no image leave the old avatar in place.
-				using (System.Drawing.Image img = Image.FromStream(new MemoryStream(avatar)))
+				using (Image img = Image.FromStream(new MemoryStream(avatar)))
 				{
 					if (File.Exists(sSubor))
 						File.Delete(sSubor);
@@ -482,7 +482,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 			}
 			catch (Exception ex)
 			{
-				ChybaEvent(string.Format(SYDARIX.MountBlue.ResourcesU.Texty.Uzivatel_msgAvatarNelzeUlozit, ex.Message), SYDARIX.MountBlue.ResourcesU.Texty.Uzivatel_msgAvatarNelzeUlozit_Title);
+				ChybaEvent(string.Format(Texty.Uzivatel_msgAvatarNelzeUlozit, ex.Message), Texty.Uzivatel_msgAvatarNelzeUlozit_Title);
 			}
 		}
 
@@ -554,17 +554,15 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 				// base fields, through the virtual UlozitXML.
 				UlozitXML(w);
 				w.WriteEndDocument();
-				string s1 = sw.ToString();
-				byte[] b = Encoding.UTF8.GetBytes(s1);
-				string s2 = Convert.ToBase64String(b);
+				string zakodovano = Convert.ToBase64String(Encoding.UTF8.GetBytes(sw.ToString()));
 				w.Close();
 				sw.Close();
 
 				//zapsani zakodovane rady do docasneho souboru
-				using (System.IO.FileStream fs = new FileStream(sTmpSoubor, FileMode.Create))
+				using (FileStream fs = new FileStream(sTmpSoubor, FileMode.Create))
 				{
 					StreamWriter stw = new StreamWriter(fs, Encoding.UTF8);
-					stw.Write(s2);
+					stw.Write(zakodovano);
 					stw.Close();
 				}
 
@@ -578,7 +576,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
 			}
 			catch (Exception ex)
 			{
-				ChybaEvent(string.Format(SYDARIX.MountBlue.ResourcesU.Texty.Uzivatele_msgboxNelzeUlozit, ex.Message), SYDARIX.MountBlue.ResourcesU.Texty.Uzivatele_msgboxNelzeUlozit_Title);
+				ChybaEvent(string.Format(Texty.Uzivatele_msgboxNelzeUlozit, ex.Message), Texty.Uzivatele_msgboxNelzeUlozit_Title);
 			}
 
 		}
