@@ -340,7 +340,7 @@ namespace SYDARIX.MountBlue.Dialogs
 		private RadioButton optRucne;
 		private PictureBox picPruvodce;
 		private PictureBox picCislo1;
-		private PictureBox picCislo3;
+		private PictureBox picCislo2;
 		private Label lblSNinfo1;
 		private ImageList imlValidace;
 		private Label lblSNkontrola;
@@ -399,7 +399,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.optRucne = new RadioButton();
 			this.picPruvodce = new PictureBox();
 			this.picCislo1 = new PictureBox();
-			this.picCislo3 = new PictureBox();
+			this.picCislo2 = new PictureBox();
 			this.lblSNinfo1 = new Label();
 			this.imlValidace = new ImageList(this.components);
 			this.lblSNkontrola = new Label();
@@ -441,7 +441,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.cmdHotovoOK = new ObrazkoveTlacitko();
 			((ISupportInitialize)(this.picPruvodce)).BeginInit();
 			((ISupportInitialize)(this.picCislo1)).BeginInit();
-			((ISupportInitialize)(this.picCislo3)).BeginInit();
+			((ISupportInitialize)(this.picCislo2)).BeginInit();
 			((ISupportInitialize)(this.picCislo3b)).BeginInit();
 			this.pnlSN.SuspendLayout();
 			((ISupportInitialize)(this.picSNline)).BeginInit();
@@ -530,14 +530,14 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.picCislo1.TabIndex = 27;
 			this.picCislo1.TabStop = false;
 			// 
-			// picCislo3
+			// picCislo2
 			// 
-			this.picCislo3.Image = Grafika.gifCislo2;
-			this.picCislo3.Location = new Point(3, 3);
-			this.picCislo3.Name = "picCislo3";
-			this.picCislo3.Size = new Size(27, 27);
-			this.picCislo3.TabIndex = 41;
-			this.picCislo3.TabStop = false;
+			this.picCislo2.Image = Grafika.gifCislo2;
+			this.picCislo2.Location = new Point(3, 3);
+			this.picCislo2.Name = "picCislo2";
+			this.picCislo2.Size = new Size(27, 27);
+			this.picCislo2.TabIndex = 41;
+			this.picCislo2.TabStop = false;
 			// 
 			// lblSNinfo1
 			// 
@@ -720,7 +720,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.pnlVolba.Controls.Add(this.lblVolbaRucneInfo);
 			this.pnlVolba.Controls.Add(this.optAuto);
 			this.pnlVolba.Controls.Add(this.optRucne);
-			this.pnlVolba.Controls.Add(this.picCislo3);
+			this.pnlVolba.Controls.Add(this.picCislo2);
 			this.pnlVolba.Controls.Add(this.lblVolbaAutoInfo);
 			this.pnlVolba.Location = new Point(532, 52);
 			this.pnlVolba.Name = "pnlVolba";
@@ -1028,7 +1028,7 @@ namespace SYDARIX.MountBlue.Dialogs
 			this.Controls.SetChildIndex(this.pnlHotovo, 0);
 			((ISupportInitialize)(this.picPruvodce)).EndInit();
 			((ISupportInitialize)(this.picCislo1)).EndInit();
-			((ISupportInitialize)(this.picCislo3)).EndInit();
+			((ISupportInitialize)(this.picCislo2)).EndInit();
 			((ISupportInitialize)(this.picCislo3b)).EndInit();
 			this.pnlSN.ResumeLayout(false);
 			this.pnlSN.PerformLayout();
