@@ -72,7 +72,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen
         {
             Cviceni._Cviceni c = AktualniCviceni;
             // Training exercises are not carried. The key uses the last non-training exercise in
-            // history order instead, or exercise 46 if none is recorded.
+            // history order instead, or lesson 46 if none is recorded.
             if (c.OznaceniCviceni.JeTrenink)
             {
                 // Zjistit poslední číslo cvičení
@@ -93,7 +93,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen
 
             // The final false marks the key as made at home; school keys are told apart by this
             // flag when read back.
-            return SYDARIX.MountBlue.Classes.Cviceni.Klice.GenerujKlic(
+            return Cviceni.Klice.GenerujKlic(
                 StudentZeSkoly.SkolniUID,
                 c.OznaceniCviceni.Lekce, c.ID, false);
         }
@@ -102,9 +102,9 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen
             uint skUID = 0;
             int lekce = 0;
             uint cID = 0;
-            bool zducha = false;
+            bool zeSkoly = false;
 
-            if (Cviceni.Klice.OveritKlic(klic, ref skUID, ref lekce, ref cID, ref zducha))
+            if (Cviceni.Klice.OveritKlic(klic, ref skUID, ref lekce, ref cID, ref zeSkoly))
             {
                 // A key from another school is rejected even if its checksum passes.
                 if (skUID != StudentZeSkoly.SkolniUID)
@@ -112,7 +112,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen
 
                 // A key produced at home cannot be loaded here; only keys with the flag set move
                 // progress.
-                if (!zducha)
+                if (!zeSkoly)
                     return ePostupovyKlic.zDomu;
 
                 // Keys are rejected if they point to an earlier lesson or exercise, or to the same
@@ -121,13 +121,13 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen
                     return ePostupovyKlic.mensiNez;
 
                 // Zjistit cvičení 
-                char c;
-                int cis;
-                if (!Lekce._Lekce.Lekce().NajitCisloCviceni(lekce, cID, out c, out cis))
+                char vetev;
+                int cislo;
+                if (!Lekce._Lekce.Lekce().NajitCisloCviceni(lekce, cID, out vetev, out cislo))
                     return ePostupovyKlic.spatny;
 
                 Cviceni.OznaceniCviceni coJeNove =
-                    new Cviceni.OznaceniCviceni(lekce, c, cis);
+                    new Cviceni.OznaceniCviceni(lekce, vetev, cislo);
 
                 // Zda je stejně
                 if (Student.Cviceni.Equals(coJeNove))
