@@ -59,7 +59,7 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             // 
             // lvwUzivatele
             // 
-            this.lvwUzivatele.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
+            this.lvwUzivatele.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom;
             this.lvwUzivatele.BackColor = System.Drawing.Color.White;
             this.lvwUzivatele.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.lvwUzivatele.Font = new System.Drawing.Font(VychoziPismoJmeno, 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
@@ -93,7 +93,7 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             // 
             // lnkPridatUziv
             // 
-            this.lnkPridatUziv.Anchor = (((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom))));
+            this.lnkPridatUziv.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.lnkPridatUziv.BackColor = System.Drawing.Color.White;
             // The links hang from the bottom edge in two rows, 25 px apart. A display 800 high
             // puts them at y 543 and 568, before the offset.
@@ -105,13 +105,13 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             this.lnkPridatUziv.TabIndex = 7;
             this.lnkPridatUziv.TabStop = true;
             this.lnkPridatUziv.Text = Resources.Texty.PrihlasitDomaci_lnkPridatUziv;
-            this.lnkPridatUziv.TextAlign = (System.Drawing.ContentAlignment.MiddleLeft);
+            this.lnkPridatUziv.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lnkPridatUziv.LinkClicked += new LinkLabelLinkClickedEventHandler(lnkPridatUziv_LinkClicked);
             this.ttt.SetToolTip(this.lnkPridatUziv, Resources.Texty.PrihlasitDomaci_lnkPridatUziv_TTT);
             // 
             // lnkPridatSkolUziv
             // 
-            this.lnkPridatSkolUziv.Anchor = (((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom))));
+            this.lnkPridatSkolUziv.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.lnkPridatSkolUziv.BackColor = System.Drawing.Color.White;
             pntPomoc = new Point(335, HlavniOkno.DisplayRectangle.Height - 257);
             pntPomoc.Offset(pntZacatek);
@@ -121,13 +121,13 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             this.lnkPridatSkolUziv.TabIndex = 8;
             this.lnkPridatSkolUziv.TabStop = true;
             this.lnkPridatSkolUziv.Text = Resources.Texty.PrihlasitDomaci_lnkPridatSkolUziv;
-            this.lnkPridatSkolUziv.TextAlign = (System.Drawing.ContentAlignment.MiddleLeft);
+            this.lnkPridatSkolUziv.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lnkPridatSkolUziv.LinkClicked += new LinkLabelLinkClickedEventHandler(lnkPridatSkolUziv_LinkClicked);
             this.ttt.SetToolTip(this.lnkPridatSkolUziv, Resources.Texty.PrihlasitDomaci_lnkPridatSkolUziv_TTT);
             // 
             // lnkUpravitUziv
             // 
-            this.lnkUpravitUziv.Anchor = (((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom))));
+            this.lnkUpravitUziv.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.lnkUpravitUziv.BackColor = System.Drawing.Color.White;
             pntPomoc = new Point(220, HlavniOkno.DisplayRectangle.Height - 232);
             pntPomoc.Offset(pntZacatek);
@@ -137,13 +137,13 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             this.lnkUpravitUziv.TabIndex = 9;
             this.lnkUpravitUziv.TabStop = true;
             this.lnkUpravitUziv.Text = Resources.Texty.PrihlasitDomaci_lnkUpravitUziv;
-            this.lnkUpravitUziv.TextAlign = (System.Drawing.ContentAlignment.MiddleLeft);
+            this.lnkUpravitUziv.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lnkUpravitUziv.LinkClicked += new LinkLabelLinkClickedEventHandler(lnkUpravitUziv_LinkClicked);
             this.ttt.SetToolTip(this.lnkUpravitUziv, Resources.Texty.PrihlasitDomaci_lnkUpravitUziv_TTT);
             // 
             // lnkOdebratUziv
             // 
-            this.lnkOdebratUziv.Anchor = (((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom))));
+            this.lnkOdebratUziv.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.lnkOdebratUziv.BackColor = System.Drawing.Color.White;
             pntPomoc = new Point(335, HlavniOkno.DisplayRectangle.Height - 232);
             pntPomoc.Offset(pntZacatek);
@@ -153,17 +153,17 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             this.lnkOdebratUziv.TabIndex = 10;
             this.lnkOdebratUziv.TabStop = true;
             this.lnkOdebratUziv.Text = Resources.Texty.PrihlasitDomaci_lnkOdebratUziv;
-            this.lnkOdebratUziv.TextAlign = (System.Drawing.ContentAlignment.MiddleLeft);
+            this.lnkOdebratUziv.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lnkOdebratUziv.LinkClicked += new LinkLabelLinkClickedEventHandler(lnkOdebratUziv_LinkClicked);
             this.ttt.SetToolTip(this.lnkOdebratUziv, Resources.Texty.PrihlasitDomaci_lnkOdebratUziv_TTT);
             // 
             // chkSkrytDokoncene
             // 
-            this.chkSkrytDokoncene.Anchor = (((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom))));
+            this.chkSkrytDokoncene.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.chkSkrytDokoncene.BackColor = System.Drawing.Color.White;
             // The initial state is set before CheckedChanged is hooked up below, so setting it
             // does not store the value again or reload the list.
-            this.chkSkrytDokoncene.Checked = SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen.PUzivatele.SkrytDokonceneVystupy;
+            this.chkSkrytDokoncene.Checked = Uzivatele.Prihlasen.PUzivatele.SkrytDokonceneVystupy;
             this.chkSkrytDokoncene.ForeColor = System.Drawing.Color.Black;
             pntPomoc = new Point(510, HlavniOkno.DisplayRectangle.Height - 257);
             pntPomoc.Offset(pntZacatek);
@@ -187,15 +187,15 @@ namespace SYDARIX.MountBlue.Classes.Plocha
 
         private void lnkPridatUziv_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            uint iKolik;
+            uint uid;
             // The list is rebuilt only when adding reports success.
-            if (SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen.PUzivatele.PridatStudenta(out iKolik, 0)) NacistUzivatele();
+            if (Uzivatele.Prihlasen.PUzivatele.PridatStudenta(out uid, 0)) NacistUzivatele();
         }
 
         private void lnkPridatSkolUziv_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            uint iKolik;
-            if (SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen.PUzivatele.PridatStudentaZeSkoly(out iKolik)) NacistUzivatele();
+            uint uid;
+            if (Uzivatele.Prihlasen.PUzivatele.PridatStudentaZeSkoly(out uid)) NacistUzivatele();
         }
 
         private void lnkUpravitUziv_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -205,8 +205,8 @@ namespace SYDARIX.MountBlue.Classes.Plocha
             // editing the same user stays selected.
             if (lvwUzivatele.SelectedItems.Count != 1) return;
             string sJmeno = (string)lvwUzivatele.SelectedItems[0].Tag;
-            SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen.PUzivatel uziv =
-                SYDARIX.MountBlue.Classes.Uzivatele.Prihlasen.PUzivatele.UzivatelPodleTypu(Klient.Klient.Stanice.AktualniUzivatele[sJmeno]);
+            Uzivatele.Prihlasen.PUzivatel uziv =
+                Uzivatele.Prihlasen.PUzivatele.UzivatelPodleTypu(Klient.Klient.Stanice.AktualniUzivatele[sJmeno]);
             if (!uziv.Uzivatel.MaHeslo || Heslo.OveritHeslo(uziv.Uzivatel.Heslo, HlavniOkno))
                 if (uziv.ZobrazitUpravitUzivatele()) NacistUzivatele(sJmeno);
         }
