@@ -35,7 +35,7 @@ internal class DemoInfo : _Dialog {
         //
         //cmdOK
         //
-        cmdOK.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
+        cmdOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         cmdOK.BackColor = Color.White;
         cmdOK.BackgroundImageLayout = ImageLayout.Stretch;
         cmdOK.Font = new System.Drawing.Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
@@ -51,7 +51,7 @@ internal class DemoInfo : _Dialog {
         //
         //lblInfo
         //
-        lblInfo.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+        lblInfo.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         lblInfo.Location = new Point(12, 56);
         lblInfo.Name = "lblInfo";
         lblInfo.Size = new Size(338, 195);
@@ -60,7 +60,7 @@ internal class DemoInfo : _Dialog {
         //
         //lblPodpis
         //
-        lblPodpis.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
+        lblPodpis.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
         lblPodpis.Location = new Point(221, 235);
         lblPodpis.Name = "lblPodpis";
         lblPodpis.Size = new Size(129, 22);
@@ -70,7 +70,7 @@ internal class DemoInfo : _Dialog {
         //
         //lnkWeb
         //
-        lnkWeb.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+        lnkWeb.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         lnkWeb.Location = new Point(12, 256);
         lnkWeb.Name = "lnkWeb";
         lnkWeb.Size = new Size(384, 17);
@@ -80,7 +80,7 @@ internal class DemoInfo : _Dialog {
         //
         //picPruvodce
         //
-        picPruvodce.Image = (Image)Grafika.pngPruvodce;
+        picPruvodce.Image = Grafika.pngPruvodce;
         picPruvodce.Location = new Point(357, 52);
         picPruvodce.Name = "picPruvodce";
         picPruvodce.Size = new Size(117, 199);
