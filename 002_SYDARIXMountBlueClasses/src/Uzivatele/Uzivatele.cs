@@ -497,8 +497,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                 }
             }
 
-            IComparer<Uzivatel.Ucitel> sd = new Uzivatel.SeraditUcitele();
-            sezUzv.Sort(sd);
+            sezUzv.Sort(new Uzivatel.SeraditUcitele());
 
             return sezUzv.ToArray();
         }
@@ -516,8 +515,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele
                 }
             }
 
-            IComparer<Uzivatel.Uzivatel> sd = new Uzivatel.SeraditUzivatele();
-            sezUzv.Sort(sd);
+            sezUzv.Sort(new Uzivatel.SeraditUzivatele());
 
             return sezUzv.ToArray();
         }

@@ -116,8 +116,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Tridy {
                     }
                 }
             }
-            Uzivatel.SeraditStudenty sst = new Uzivatel.SeraditStudenty();
-            lStudenti.Sort(sst);
+            lStudenti.Sort(new Uzivatel.SeraditStudenty());
             return lStudenti.ToArray();
         }
 

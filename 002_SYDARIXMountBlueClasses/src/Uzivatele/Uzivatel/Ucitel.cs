@@ -134,8 +134,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel
                 }
             }
 
-            IComparer<Trida> sd = new SeraditTridy();
-            sezTrid.Sort(sd);
+            sezTrid.Sort(new SeraditTridy());
 
             return sezTrid.ToArray();
         }
