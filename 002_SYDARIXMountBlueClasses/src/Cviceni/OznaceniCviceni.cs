@@ -62,11 +62,11 @@ namespace SYDARIX.MountBlue.Classes.Cviceni
 			// Reads a child element of n with this name. If the element or any attribute is
 			// missing, this throws NullReferenceException. char.Parse throws unless the branch
 			// value is exactly one character.
-			XmlNode cent = n.SelectSingleNode(JmenoElementu);
+			XmlNode element = n.SelectSingleNode(JmenoElementu);
 
-			iLekce = int.Parse(cent.Attributes[xLekce].Value);
-			chVetev = char.Parse(cent.Attributes[xVetev].Value);
-			iCviceni = int.Parse(cent.Attributes[xCviceni].Value);
+			iLekce = int.Parse(element.Attributes[xLekce].Value);
+			chVetev = char.Parse(element.Attributes[xVetev].Value);
+			iCviceni = int.Parse(element.Attributes[xCviceni].Value);
 		}
 		/// <summary>
 		/// Konstruktor je nastaven na všechny části oznaceni

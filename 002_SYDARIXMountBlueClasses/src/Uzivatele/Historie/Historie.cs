@@ -108,7 +108,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
                 doc.AppendChild(dekl);
                 // The root element wraps the rootless fragments from the binary file so they can
                 // be parsed as one document.
-                XmlNode xn1 = doc.CreateElement(xHistorie);
+                XmlNode xnHistorie = doc.CreateElement(xHistorie);
                 //nacteni historie z binarniho souboru
                 if (File.Exists(cestaBinarni))
                 {
@@ -117,17 +117,17 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Historie
 					{
 						StreamReader sr = new StreamReader(fs, System.Text.Encoding.UTF8);
 						// One malformed record makes this throw and the whole history reads as empty.
-						xn1.InnerXml = sr.ReadToEnd();
+						xnHistorie.InnerXml = sr.ReadToEnd();
 						sr.Close();
 					}
 				}
-				doc.AppendChild(xn1);
+				doc.AppendChild(xnHistorie);
                 // Writes a well-formed copy of the full history next to the binary file on every
                 // read, overwriting the previous one.
                 doc.Save(cestaXml);
 
 				//vytvorenni novych zaznamu
-                XmlNodeList zaznamy = xn1.SelectNodes(xZaznam);
+                XmlNodeList zaznamy = xnHistorie.SelectNodes(xZaznam);
 				for (int i = 0; i < zaznamy.Count; i++)
 				{
                     Zaznam z = null;
