@@ -23,7 +23,7 @@ namespace SYDARIX.MountBlue.Classes.Uzivatele.Klasifikace
         /// Vytvori prazdnou klasifikaci pro studenta
         /// </summary>
         /// <param name="stu">student</param>
-        public Klasifikace(SYDARIX.MountBlue.Classes.Uzivatele.Uzivatel.Student stu)
+        public Klasifikace(Uzivatel.Student stu)
         {
             this.klasif = new List<Historie.ZaznKlasifCvic>();
             this.student = stu;
